@@ -107,9 +107,10 @@ public class GamePlayController : MonoBehaviour {
 		 Application.LoadLevel(0);
     	 Time.timeScale=1;
 	  }else if(nextGo.name==nextStageButton1.name){
-		// Next stage only restores timeScale, which lets PlayerMovement's Update run again.
+		// Next stage restores timeScale, which lets PlayerMovement's Update run again.
 		Time.timeScale=1;
 	  }
+	  levelUpPanel.SetActive(false);
 	}
 	void gameFinishedPan(GameObject gameFinsh){
 	 if(gameFinsh.name==replayButton4.name){

@@ -14,6 +14,6 @@ public class OurAdController : MonoBehaviour {
 
     void ShowHeyZap()
     {
-
+        AdsManager.ShowHeyzapInterstitial();
     }
 }

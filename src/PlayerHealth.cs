@@ -22,6 +22,7 @@ public class PlayerHealth : MonoBehaviour {
         health=60;
         tempTime=0;
         timeToDec=2;
+        UIEventListener.Get(healthPackage).onClick+=delegate{healthControl();};
         gameOverPanel.SetActive(false);
 	}
 	

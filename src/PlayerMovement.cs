@@ -18,6 +18,8 @@ public class PlayerMovement : MonoBehaviour {
 	void Start () {
 		walking=transform.GetComponent<AudioSource>();
 		index = 0;
+		plyr = gameObject;
+		waveCmp = false;
 		playerMoved=true;
 		currentPosition=targets[0].transform.position;
 		scope = false;
