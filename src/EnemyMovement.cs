@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class EnemyMovement : MonoBehaviour {
 	public static bool healthDecrease;
-	public float speed = 1f;
 	void Start () {
 		healthDecrease=false;
 	}
@@ -13,7 +12,7 @@ public class EnemyMovement : MonoBehaviour {
 		if(Vector3.Distance(transform.position,PlayerMovement.plyr.transform.position)<3){
 		  healthDecrease=true;
 		}else{
-		  transform.position=Vector3.Lerp(transform.position,PlayerMovement.plyr.transform.position, speed * Time.deltaTime);
+		  transform.position=Vector3.Lerp(transform.position,PlayerMovement.plyr.transform.position, Time.deltaTime);
 		}
 	  }
 	}
