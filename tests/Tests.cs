@@ -131,10 +131,9 @@ public class Tests {
 	public void ReplayAfterAWaveStartsAfresh() {
 		Play();
 		Do("tap shootButton", 4);
-		Do("wait 10");
-		Do("tap replayButton3");
-		Assert.Contains("level 1 | timeScale 1 |", Do("wait 0.1"));
-		Assert.EndsWith("point 0 health 60", Do("wait 0.02"));
+		var status = Do("tap replayButton3");
+		Assert.StartsWith("level 1 | timeScale 1 |", status);
+		Assert.EndsWith("point 0 health 60", status);
 	}
 
 	[Fact]
