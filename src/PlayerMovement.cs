@@ -38,13 +38,14 @@ public class PlayerMovement : MonoBehaviour {
 		 // Being within 3 units counts as arrived.
 		 if(Vector3.Distance(transform.position,currentPosition)<3){
 			playerMoved=false;
+			walking.Stop();
        	 }else{
 	  		// Each frame covers speed*deltaTime of the remaining distance. At speed 1 and 0.02 s
 	  		// that is 2%, so the walk slows near the point.
 	  		transform.position=Vector3.Lerp(transform.position,currentPosition, speed * Time.deltaTime);
 			if(PlayerPrefs.GetInt("GameSound")==0){
 			 walking.Stop();
-			}else{
+			}else if(!walking.isPlaying){
 			 walking.Play();
 			}
 			switch(index){
